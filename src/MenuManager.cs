@@ -81,7 +81,8 @@ public class MenuManager : MonoBehaviour {
 
     public void ShowStartApp()
     {
-       
+        StartApp.StartAppWrapper.showAd();
+        StartApp.StartAppWrapper.loadAd();
     }
 
     public void ShowRewardedAd()
