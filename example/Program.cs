@@ -118,8 +118,8 @@ public static class Program
         else ((PropertyInfo)info).SetValue(target, v);
     }
 
-    static Component Find(string type) => Engine.gameObjects.Where(g => g.activeInHierarchy)
-        .SelectMany(g => g.components).FirstOrDefault(c => c.GetType().Name == type);
+    static Component Find(string type) => (Component)UnityEngine.Object.FindObjectsOfType(typeof(Component))
+        .FirstOrDefault(c => c.GetType().Name == type);
 
     static void Show()
     {

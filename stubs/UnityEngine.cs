@@ -239,8 +239,8 @@ namespace UnityEngine
             }
         }
 
-        static MonoBehaviour[] Behaviours() => gameObjects.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToArray();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType(typeof(MonoBehaviour))
+            .Cast<MonoBehaviour>().Where(b => b.enabled).ToArray();
 
         static void Send(MonoBehaviour b, string message)
         {
