@@ -262,6 +262,8 @@ public class GameTests
         Assert.True(Get<GameMaster1>().GetComponent<AudioSource>().isPlaying);
         Run("wait 1");
         Assert.Equal("16:39", Text("TimerText"));
+        Run("set GameMaster1 TimeLeft 119.6");
+        Assert.Equal("02:00", Text("TimerText"));
     }
 
     [Fact]
