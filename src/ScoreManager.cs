@@ -5,7 +5,7 @@ public class ScoreManager : MonoBehaviour
 {
     public int score;
     public Text scoreText;
-    private static ScoreManager _Insatance;
+    private static ScoreManager _Instance;
     /// <summary>
     /// Found lazily on first access. It stays null if no ScoreManager is in the scene.
     /// </summary>
@@ -13,11 +13,11 @@ public class ScoreManager : MonoBehaviour
     {
         get
         {
-            if (_Insatance == null)
+            if (_Instance == null)
             {
-                _Insatance = FindObjectOfType<ScoreManager>();
+                _Instance = FindObjectOfType<ScoreManager>();
             }
-            return _Insatance;
+            return _Instance;
         }
     }
     // Use this for initialization
