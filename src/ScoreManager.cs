@@ -50,7 +50,7 @@ public class ScoreManager : MonoBehaviour
 
     void UpdateScore ()
     {
-        scoreText.text = string.Empty + score;
+        scoreText.text = score.ToString();
         
             // Update calls this, so the score is written and saved every frame.
             PlayerPrefs.SetInt("HightScore", score);
