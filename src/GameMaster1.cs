@@ -113,11 +113,6 @@ public class GameMaster1 : MonoBehaviour
                     AudioSource[] gos = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
                     foreach (AudioSource go in gos)
                         go.mute = true;
-                    if (togle == true)
-                    {
-                        togle = false;
-
-                    }
                     togle = false;
                 }
 
@@ -134,10 +129,6 @@ public class GameMaster1 : MonoBehaviour
                     AudioSource[] gos = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
                     foreach (AudioSource go in gos)
                         go.mute = true ;
-                    if (togle == true)
-                    {
-                        togle = false;
-                    }
                     togle = false;
                 }
                 // Only a level from 0 to 27 writes a key. Finishing level n stores ML(n+1), and
