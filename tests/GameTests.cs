@@ -12,7 +12,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays each job through the example's commands, on the scenes the example builds.
+/// Plays each part of the game through the example's commands, on the scenes the example builds.
 /// </summary>
 public class GameTests
 {
@@ -40,7 +40,7 @@ public class GameTests
     static string Scene => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void Job01_SplashInitialisesAdsThenLoadsMainMenuAfterOneSecond()
+    public void SplashInitialisesAdsThenLoadsMainMenuAfterOneSecond()
     {
         Advertisement.Show("used", null);
         StartAppWrapper.showAd();
@@ -54,7 +54,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job02_MainMenuPutsUpItsBannersAndTakesDownTheOthers()
+    public void MainMenuPutsUpItsBannersAndTakesDownTheOthers()
     {
         Admob.Instance().banners.Add("defaultBanner");
         Run("load MainMenu", "click LockingManagementModren LoadScene City", "load MainMenu");
@@ -62,7 +62,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job03_EscapeOpensTheQuitDialogNoClosesItYesQuits()
+    public void EscapeOpensTheQuitDialogNoClosesItYesQuits()
     {
         Run("load MainMenu", "key Escape");
         Assert.True(On("Escape"));
@@ -85,7 +85,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job04_StoreLinksOpenTheStore()
+    public void StoreLinksOpenTheStore()
     {
         Run("load MainMenu", "click MenuManager Rateus");
         Assert.EndsWith("details?id=com.example.safarihunting", Application.openedURL);
@@ -96,7 +96,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job05_ShowroomTurnsTheGunEachFrame()
+    public void ShowroomTurnsTheGunEachFrame()
     {
         Run("load MainMenu", "click MenuManager Showroom", "wait 1");
         Assert.Equal("Inventory", Scene);
@@ -104,7 +104,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job06_WatchedRewardedVideoAddsTwoHundredAndSaves()
+    public void WatchedRewardedVideoAddsTwoHundredAndSaves()
     {
         Run("pref HightScore 100", "load MainMenu", "click MenuManager ShowRewardedAd");
         Assert.Equal(300, Get<ScoreManager>().score);
@@ -122,7 +122,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job07_SoundAndMusicToggles()
+    public void SoundAndMusicToggles()
     {
         Run("load MainMenu");
         AudioSource music = Obj("MusicManager").GetComponent<AudioSource>();
@@ -149,7 +149,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job08_DropdownFollowsTheLanguageAndSetsIt()
+    public void DropdownFollowsTheLanguageAndSetsIt()
     {
         Run("set LocalizationManager CurrentLanguage French", "load MainMenu");
         Assert.Equal(2, Get<Dropdown>().value);
@@ -168,7 +168,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job09_ScoreStartsFromTheSavedOneShowsAndSaves()
+    public void ScoreStartsFromTheSavedOneShowsAndSaves()
     {
         Run("pref HightScore 50", "load MainMenu", "click ScoreManager AddScore 25");
         Assert.Equal("75", Text("ScoreText"));
@@ -178,7 +178,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job10_ChoosingALevelStoresItAndLoadsInventory()
+    public void ChoosingALevelStoresItAndLoadsInventory()
     {
         foreach (var (type, world, choose, number, mode, scene) in new[] {
             ("LockingManagementMountain", "Mountain", "LoadMountainLevel", "LevelNumberM", "notModern", "Mountain"),
@@ -235,7 +235,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job11_PanelSwitchPlaysExitThenHides()
+    public void PanelSwitchPlaysExitThenHides()
     {
         Run("load MainMenu", "click PanelSwitching Swape Panel");
         Assert.Equal("exit", Get<Animation>().clipPlayed);
@@ -246,7 +246,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job12_WeaponsFromTheSavedKeysOwnedOnlyWhenExactlyOne()
+    public void WeaponsFromTheSavedKeysOwnedOnlyWhenExactlyOne()
     {
         Run("pref currentWeapon 2", "pref currentWeapon0 1", "pref currentWeapon2 2", "load Mountain");
         Assert.Equal(3, Get<PlayerWeapons>().firstWeapon);
@@ -254,7 +254,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job13_HudCountsDownFrom1640WithDamageAndMusic()
+    public void HudCountsDownFrom1640WithDamageAndMusic()
     {
         Run("pref MusicOn True", "load Mountain");
         Assert.Equal("16:40", Text("TimerText"));
@@ -267,7 +267,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job14_PauseShowsTheScoreAndResumeGoesBackToPlay()
+    public void PauseShowsTheScoreAndResumeGoesBackToPlay()
     {
         Run("pref HightScore 40", "load Mountain", "click GameMaster1 PausedHere");
         Assert.True(On("PausePanel"));
@@ -281,7 +281,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job15_GameOverAfterTwoSecondsMutesOnce()
+    public void GameOverAfterTwoSecondsMutesOnce()
     {
         Run("load Mountain", "click GameMaster1 StartCoroutine WaitFroWhileOver", "wait 1.9");
         Assert.False(On("GameOverPanel"));
@@ -294,7 +294,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job16_LevelCompleteUnlocksTheNextMountainButton()
+    public void LevelCompleteUnlocksTheNextMountainButton()
     {
         Run("load MainMenu", "click LockingManagementMountain LoadMountainLevel 1", "load Mountain",
             "click GameMaster1 StartCoroutine WaitFroWhile", "wait 2.1");
@@ -317,7 +317,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job17_RestartNextAndMenuBack()
+    public void RestartNextAndMenuBack()
     {
         Run("load MainMenu", "click LockingManagementMountain LoadMountainLevel 1", "load Desert");
         GameMaster1 first = Get<GameMaster1>();
@@ -336,7 +336,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job18_InLevelSettingsStopAndRestore()
+    public void InLevelSettingsStopAndRestore()
     {
         Run("load Mountain", "click GameMaster1 SettingClicked");
         Assert.Equal(0, Time.timeScale);
