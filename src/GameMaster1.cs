@@ -83,8 +83,9 @@ public class GameMaster1 : MonoBehaviour
 
                 TimeLeft -= Time.deltaTime;
                 // Example: TimeLeft 75.4 gives min 1 and Sec 15, shown as "01:15".
-                float min = Mathf.Floor(Mathf.Round(TimeLeft) / 60);
-                float Sec = Mathf.Round(TimeLeft) % 60;
+                float wholeSeconds = Mathf.Round(TimeLeft);
+                float min = Mathf.Floor(wholeSeconds / 60);
+                float Sec = wholeSeconds % 60;
                 TimerTex.text = string.Format("{0:00}:{1:00}", min, Sec);
 
                 damageText.text = damage.ToString();
